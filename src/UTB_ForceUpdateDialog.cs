@@ -1,0 +1,12 @@
+using UnityEngine.UI;
+
+public class UTB_ForceUpdateDialog : UTB_Dialog
+{
+	public Text message;
+
+	public void OpenDialog(string msg)
+	{
+		message.text = msg;
+		OpenDialog();
+	}
+}

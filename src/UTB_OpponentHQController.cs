@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class UTB_OpponentHQController : MonoBehaviour
+{
+	public UTB_OpponentHQInfoBO HQInfo;
+
+	public void OnHQPlaced(UTB_OpponentHQInfoBO info)
+	{
+		HQInfo = info;
+	}
+}
