@@ -28,7 +28,7 @@ public class LoginTests : SceneTest
 		LogIn("google@test");
 		Assert.Equal("UserBase", Scene);
 		Assert.Equal(Server.Players["google@test"].id, UTB_PlayerController.getPlayerInfo().id);
-		Assert.Equal(1, UTB_PlayerController.GetUserWHTanksList().Count);
+		Assert.Single(UTB_PlayerController.GetUserWHTanksList());
 		EngineHost.Run(3.9f);
 		Assert.True(UTB_LoginManager.IsGooglePopupInFront);
 		EngineHost.Run(0.2f);
