@@ -13,25 +13,19 @@ using Response = UTB_ServerCallsController.Response;
 
 public class GameServer
 {
-	/// <summary>
-	/// The players by e-mail.
-	/// </summary>
+	/// <summary>The players by e-mail.</summary>
 	public readonly Dictionary<string, UTB_PlayerInfoBO> Players = new Dictionary<string, UTB_PlayerInfoBO>();
 	readonly HttpListener listener = new HttpListener();
 	readonly int minBuild;
 	int lastId;
 
-	/// <summary>
-	/// A login from a build below minBuild is answered FORCE_UPDATE.
-	/// </summary>
+	/// <summary>A login from a build below minBuild is answered FORCE_UPDATE.</summary>
 	public GameServer(int minBuild = 0)
 	{
 		this.minBuild = minBuild;
 	}
 
-	/// <summary>
-	/// Listens on a free port of 127.0.0.1 and returns the address for UTB_ServerConstants.SERVER_URL.
-	/// </summary>
+	/// <summary>Listens on a free port of 127.0.0.1 and returns the address for UTB_ServerConstants.SERVER_URL.</summary>
 	public string Start()
 	{
 		TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
@@ -92,15 +86,14 @@ public class GameServer
 		{
 			UTB_UpdateInventoryRequestBO request = JsonUtility.FromJson<UTB_UpdateInventoryRequestBO>(body);
 			UTB_ItemInfoBO item = FindItem(null, request.player_item_id);
-			UTB_ItemInfoBO replaced = request.replace_with == null ? null : FindItem(null, request.replace_with.player_item_id);
-			if (item == null || (request.replace_with != null && replaced == null))
+			if (item == null)
 				return Failure("Item not found");
 			item.is_on_map = request.is_on_map;
 			item.coordinate_x = request.coordinate_x;
 			item.coordinate_y = request.coordinate_y;
 			item.coordinate_z = request.coordinate_z;
-			if (replaced != null)
-				replaced.is_on_map = request.replace_with.is_on_map;
+			if (request.replace_with != null)
+				FindItem(null, request.replace_with.player_item_id).is_on_map = request.replace_with.is_on_map;
 			return Success(null);
 		}
 		if (path == "rush")
@@ -114,9 +107,7 @@ public class GameServer
 		return Failure("Unknown call " + path);
 	}
 
-	/// <summary>
-	/// Finds the player by e-mail, or makes a new one: an HQ at (0, 0) and one equipped tank on the map.
-	/// </summary>
+	/// <summary>Finds the player by e-mail, or makes a new one: an HQ at (0, 0) and one equipped tank on the map.</summary>
 	Response Login(UTB_LoginReqBO request)
 	{
 		if (request.build_number < minBuild)
