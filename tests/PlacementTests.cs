@@ -50,11 +50,9 @@ public class PlacementTests : SceneTest
 		manager.LoadAndDisplayPlayerBase(hq);
 		EngineHost.Frame(0.1f);
 		UTB_HQController placedHQ = Object.FindObjectOfType<UTB_HQController>();
-		Assert.Same(hq, placedHQ.HQInfo);
-		Assert.Equal(new Vector3(-16, 0, 12), placedHQ.transform.position);
+		Assert.Equal((hq, new Vector3(-16, 0, 12)), (placedHQ.HQInfo, placedHQ.transform.position));
 		UTB_ItemController item = units.GetComponentsInChildren<UTB_ItemController>().Single();
-		Assert.Same(tank, item.GetItemInfo());
-		Assert.Equal(new Vector3(4, 0, 5), item.transform.localPosition);
+		Assert.Equal((tank, new Vector3(4, 0, 5)), (item.GetItemInfo(), item.transform.localPosition));
 		Assert.Equal(tanks + 1, UTB_InventoryManager.GetCurrentTanksOnMapCount());
 	}
 
@@ -73,15 +71,11 @@ public class PlacementTests : SceneTest
 		manager.LoadAndDisplayTargetPlayerBase(hq);
 		EngineHost.Frame(0.1f);
 		UTB_OpponentHQController placedHQ = Object.FindObjectOfType<UTB_OpponentHQController>();
-		Assert.True(placedHQ.enabled);
-		Assert.Same(hq, placedHQ.HQInfo);
-		Assert.Equal(new Vector3(2, 0, 0), placedHQ.transform.position);
+		Assert.Equal((true, hq, new Vector3(2, 0, 0)), (placedHQ.enabled, placedHQ.HQInfo, placedHQ.transform.position));
 		UTB_TankController placedTank = units.GetComponentInChildren<UTB_TankController>();
-		Assert.True(placedTank.enabled);
-		Assert.Same(tank, placedTank.OpponentItemInfo);
+		Assert.Equal((true, tank), (placedTank.enabled, placedTank.OpponentItemInfo));
 		UTB_OpponentItemController placedWall = units.GetComponentInChildren<UTB_OpponentItemController>();
-		Assert.True(placedWall.enabled);
-		Assert.Same(wall, placedWall.ItemInfo);
+		Assert.Equal((true, wall), (placedWall.enabled, placedWall.ItemInfo));
 	}
 
 	[Fact]
@@ -146,10 +140,8 @@ public class PlacementTests : SceneTest
 		UTB_ItemInfoBO item = new UTB_ItemInfoBO { prefeb_id = "Tank" };
 		UTB_TankController battle = manager.DeployPlayerBattleTank(item, new Vector3(1, 0, 2)).GetComponent<UTB_TankController>();
 		UTB_TankController mission = manager.DeployPlayerMissionTank(item, new Vector3(3, 0, 4)).GetComponent<UTB_TankController>();
-		Assert.Equal((new Vector3(1, 0, 2), false), (battle.transform.position, battle.IsMissionTank));
-		Assert.Equal((new Vector3(3, 0, 4), true), (mission.transform.position, mission.IsMissionTank));
-		Assert.Same(item, battle.ItemInfo);
-		Assert.Same(item, mission.ItemInfo);
+		Assert.Equal((new Vector3(1, 0, 2), false, item), (battle.transform.position, battle.IsMissionTank, battle.ItemInfo));
+		Assert.Equal((new Vector3(3, 0, 4), true, item), (mission.transform.position, mission.IsMissionTank, mission.ItemInfo));
 	}
 
 	[Fact]
