@@ -171,9 +171,9 @@ public class UTB_ItemCallManager : MonoBehaviour {
 			inventoryChildObjectBO.item_type = replaceWIth.item_type;
 			inventoryChildObjectBO.item_sub_type = replaceWIth.item_sub_type;
 			inventoryChildObjectBO.hq_id = replaceWIth.hq_id;
-			inventoryMainObjectBO.coordinate_x = replaceWIth.coordinate_x;
-			inventoryMainObjectBO.coordinate_y = replaceWIth.coordinate_y;
-			inventoryMainObjectBO.coordinate_z = replaceWIth.coordinate_z;
+			inventoryChildObjectBO.coordinate_x = replaceWIth.coordinate_x;
+			inventoryChildObjectBO.coordinate_y = replaceWIth.coordinate_y;
+			inventoryChildObjectBO.coordinate_z = replaceWIth.coordinate_z;
 			inventoryChildObjectBO.is_on_map = replaceWIth.is_on_map;
 			inventoryMainObjectBO.replace_with = inventoryChildObjectBO;
 		}

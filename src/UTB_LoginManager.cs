@@ -26,7 +26,7 @@ public class UTB_LoginManager : MonoBehaviour
 	private double latitude = 0;
 	public UTB_ForceUpdateDialog forceupdate;
 	public Text version;
-	public string Version = "Version: ";
+	public string Version = "";
 	#endregion
 	void Start()
 	{

@@ -55,7 +55,7 @@ public class ItemCallTests : SceneTest
 	}
 
 	[Fact]
-	public void InventoryStatusPutsTheItemInTheReplacedOnesPlace()
+	public void InventoryStatusSwapsTheItemWithTheReplacedOne()
 	{
 		UTB_ItemCallManager calls = Calls("inventory@test");
 		Assert.Equal((0, null), (calls.GetInventoryReqBO(Tank, null).is_replace_case, calls.GetInventoryReqBO(Tank, null).replace_with));
@@ -63,16 +63,17 @@ public class ItemCallTests : SceneTest
 		EngineHost.Frame(0.1f);
 		UTB_ItemInfoBO tank = Tank;
 		answer.is_on_map = 1;
+		answer.coordinate_x = 2;
 		tank.is_on_map = 0;
 		UTB_UpdateInventoryRequestBO request = calls.GetInventoryReqBO(answer, tank);
-		Assert.Equal((1, tank.item_id, 4f), (request.is_replace_case, request.replace_with.player_item_id, request.coordinate_x));
+		Assert.Equal((1, tank.item_id, 2f, 4f), (request.is_replace_case, request.replace_with.player_item_id, request.coordinate_x, request.replace_with.coordinate_x));
 
 		success = false;
 		calls.UpdateItemInventoryStatus(request, (ok, text) => success = ok);
 		EngineHost.Frame(0.1f);
 		Assert.True(success);
 		var items = Server.Players["inventory@test"].hq_info.user_items;
-		Assert.Equal((0, 1, 4f), (items[0].is_on_map, items[1].is_on_map, items[1].coordinate_x));
+		Assert.Equal((0, 1, 2f), (items[0].is_on_map, items[1].is_on_map, items[1].coordinate_x));
 	}
 
 	[Fact]
